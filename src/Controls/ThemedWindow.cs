@@ -12,9 +12,9 @@ namespace ZALVIREX.Resources.Controls
     /// </summary>
     public class ThemedWindow : HandyControl.Controls.Window
     {
-        private static readonly Uri ThemeLightUri = new("pack://application:,,,/ZalviRix.Resources;component/Resources/Icons/Common/theme-light.png");
+        private static readonly Uri ThemeLightUri = new("pack://application:,,,/TopMatrix.Resources;component/Resources/Icons/Common/theme-light.png");
 
-        private static readonly Uri ThemeDarkUri = new("pack://application:,,,/ZalviRix.Resources;component/Resources/Icons/Common/theme-dark.png");
+        private static readonly Uri ThemeDarkUri = new("pack://application:,,,/TopMatrix.Resources;component/Resources/Icons/Common/theme-dark.png");
 
         private Button? _toggleButton;
         private Image? _toggleImage;
