@@ -13,7 +13,7 @@ namespace ZALVIREX.Resources.Controls
         /// </summary>
         public ThemedUserControl()
         {
-            ThemeManager.ThemeChanged += OnThemeChanged;
+            this.Loaded += OnLoaded;
             this.Unloaded += OnUnloaded;
         }
 
@@ -33,9 +33,16 @@ namespace ZALVIREX.Resources.Controls
         }
 
         /// <summary>
-        /// Once unsubscribed here, a control loaded again is not re-subscribed and will miss later
-        /// theme changes.
+        /// Removing first keeps a single subscription however often the control is loaded; the
+        /// theme is re-applied so a change made while it was unloaded is picked up.
         /// </summary>
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ThemeManager.ThemeChanged -= OnThemeChanged;
+            ThemeManager.ThemeChanged += OnThemeChanged;
+            OnThemeChanged();
+        }
+
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
             ThemeManager.ThemeChanged -= OnThemeChanged;

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using ZALVIREX.Resources.Services;
 
@@ -31,6 +32,8 @@ namespace ZALVIREX.Resources.Controls
         public ThemedWindow()
         {
             ThemeManager.ThemeChanged += OnThemeChanged;
+            // SelectionChanged bubbles up from any tab control inside the window.
+            AddHandler(Selector.SelectionChangedEvent, new SelectionChangedEventHandler((s, args) => ApplyTabItemForegrounds(this)));
         }
 
         protected override void OnInitialized(EventArgs e)
@@ -57,6 +60,7 @@ namespace ZALVIREX.Resources.Controls
         {
             ThemeManager.ApplyTo(Resources);
             UpdateToggleIcon();
+            ApplyTabItemForegrounds(this);
         }
 
         /// <summary>

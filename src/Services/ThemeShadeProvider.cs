@@ -62,11 +62,10 @@ public static class ThemeShadeProvider
             target[$"{name}-{shade}-BrushFG"] = target[$"{name}-{onShade}-Brush"];
         }
 
-        // Note this is the inverse choice of the per-shade rule: a light base maps to the 50
-        // brush.
+        // Same rule as the per-shade foreground: a light base maps to the 950 brush.
         string onKey = (0.299 * baseColor.R + 0.587 * baseColor.G + 0.114 * baseColor.B) > 130
-            ? $"{name}-50-Brush"
-            : $"{name}-950-Brush";
+            ? $"{name}-950-Brush"
+            : $"{name}-50-Brush";
         // Runs after the loop so both candidate brushes already exist.
         target[$"On-{name}-Brush"] = target[onKey];
     }
