@@ -66,5 +66,12 @@ public class ThemeSettingsTests
         Assert.True(ThemeManager.IsDark);
         Assert.Equal("dark", File.ReadAllText(settings));
         Assert.Equal(2, changes);
+
+        // A write that fails is swallowed: the switch and the event still happen.
+        File.Delete(settings);
+        Directory.CreateDirectory(settings);
+        ThemeManager.ToggleTheme();
+        Assert.False(ThemeManager.IsDark);
+        Assert.Equal(3, changes);
     }
 }
