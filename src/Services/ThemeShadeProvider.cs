@@ -53,12 +53,15 @@ public static class ThemeShadeProvider
             SolidColorBrush brush = new(color);
             if (brush.CanFreeze) brush.Freeze();
             target[$"{name}-{shade}-Brush"] = brush;
+        }
 
+        foreach ((int shade, Color color) in shades)
+        {
             // Rec. 601 luma; above 130 the shade counts as light and gets the 950 shade as
             // foreground, otherwise 50. For example pure white gives 255, so 950.
             int onShade = (0.299 * color.R + 0.587 * color.G + 0.114 * color.B) > 130 ? 950 : 50;
-            // Reads an earlier registered shade; this requires GetAllShades to include the 50 and
-            // 950 keys, or the indexer returns null.
+            // Runs after every shade's brush is registered; this requires GetAllShades to include
+            // the 50 and 950 keys, or the indexer returns null.
             target[$"{name}-{shade}-BrushFG"] = target[$"{name}-{onShade}-Brush"];
         }
 
