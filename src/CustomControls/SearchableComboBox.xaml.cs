@@ -100,11 +100,13 @@ namespace ZALVIREX.Resources.CustomControls
             }
 
             // Scrolls first so the current item is realised and visible, then marks it selected in
-            // the list.
+            // the list without running the pick handler, which would close the popup again.
             if (SelectedItem != null)
             {
                 PART_ListBox.ScrollIntoView(SelectedItem);
+                PART_ListBox.SelectionChanged -= PART_ListBox_SelectionChanged;
                 PART_ListBox.SelectedItem = SelectedItem;
+                PART_ListBox.SelectionChanged += PART_ListBox_SelectionChanged;
             }
         }
 
