@@ -141,7 +141,7 @@ namespace ZALVIREX.Resources.CustomControls
                         return false;
                     }
 
-                    var displayText = GetDiplayText(item);
+                    var displayText = GetDisplayText(item);
                     return displayText.IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0;
                 };
             }
@@ -169,7 +169,7 @@ namespace ZALVIREX.Resources.CustomControls
             }
             else
             {
-                PART_ToggleButton.Content = GetDiplayText(SelectedItem);
+                PART_ToggleButton.Content = GetDisplayText(SelectedItem);
             }
 
         }
@@ -178,7 +178,7 @@ namespace ZALVIREX.Resources.CustomControls
         /// Reflection lookup takes a single property name only. An unknown name falls back to
         /// ToString, while a null property value gives an empty string.
         /// </summary>
-        private string GetDiplayText(object item)
+        private string GetDisplayText(object item)
         {
             if (item == null)
             {
