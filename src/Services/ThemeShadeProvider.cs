@@ -76,20 +76,20 @@ public static class ThemeShadeProvider
     private static void RegisterSemanticMappings(ResourceDictionary target, bool isDark)
     {
         // All neutral backgrounds, text and borders come from the Gray scale in both themes.
-        const string P = "Gray";
+        const string Neutral = "Gray";
 
         if (isDark)
         {
             // Dark mode inverts the scale: darkest shades for backgrounds, lightest for text.
-            target["Bg-Primary"] = target[$"{P}-950-Brush"];
-            target["Bg-Secondary"] = target[$"{P}-900-Brush"];
-            target["Bg-Tertiary"] = target[$"{P}-800-Brush"];
-            target["Bg-Card"] = target[$"{P}-800-Brush"];
+            target["Bg-Primary"] = target[$"{Neutral}-950-Brush"];
+            target["Bg-Secondary"] = target[$"{Neutral}-900-Brush"];
+            target["Bg-Tertiary"] = target[$"{Neutral}-800-Brush"];
+            target["Bg-Card"] = target[$"{Neutral}-800-Brush"];
 
-            target["Text-Primary"] = target[$"{P}-50-Brush"];
-            target["Text-Secondary"] = target[$"{P}-300-Brush"];
-            target["Text-Tertiary"] = target[$"{P}-400-Brush"];
-            target["Text-Inverse"] = target[$"{P}-900-Brush"];
+            target["Text-Primary"] = target[$"{Neutral}-50-Brush"];
+            target["Text-Secondary"] = target[$"{Neutral}-300-Brush"];
+            target["Text-Tertiary"] = target[$"{Neutral}-400-Brush"];
+            target["Text-Inverse"] = target[$"{Neutral}-900-Brush"];
 
             // Status text uses 300 on dark and 700 on light for contrast, matching ThemePalette's
             // *Text properties.
@@ -98,8 +98,8 @@ public static class ThemeShadeProvider
             target["Text-Error"] = target[$"Error-300-Brush"];
             target["Text-Info"] = target[$"Info-300-Brush"];
 
-            target["Border"] = target[$"{P}-600-Brush"];
-            target["Border-Light"] = target[$"{P}-700-Brush"];
+            target["Border"] = target[$"{Neutral}-600-Brush"];
+            target["Border-Light"] = target[$"{Neutral}-700-Brush"];
             return;
         }
 
@@ -107,13 +107,13 @@ public static class ThemeShadeProvider
         SolidColorBrush white = new(Colors.White);
         if (white.CanFreeze) white.Freeze();
         target["Bg-Primary"] = white;
-        target["Bg-Secondary"] = target[$"{P}-50-Brush"];
-        target["Bg-Tertiary"] = target[$"{P}-100-Brush"];
+        target["Bg-Secondary"] = target[$"{Neutral}-50-Brush"];
+        target["Bg-Tertiary"] = target[$"{Neutral}-100-Brush"];
         target["Bg-Card"] = white;
 
-        target["Text-Primary"] = target[$"{P}-900-Brush"];
-        target["Text-Secondary"] = target[$"{P}-600-Brush"];
-        target["Text-Tertiary"] = target[$"{P}-500-Brush"];
+        target["Text-Primary"] = target[$"{Neutral}-900-Brush"];
+        target["Text-Secondary"] = target[$"{Neutral}-600-Brush"];
+        target["Text-Tertiary"] = target[$"{Neutral}-500-Brush"];
         target["Text-Inverse"] = white;
 
         target["Text-Success"] = target[$"Success-700-Brush"];
@@ -121,8 +121,8 @@ public static class ThemeShadeProvider
         target["Text-Error"] = target[$"Error-700-Brush"];
         target["Text-Info"] = target[$"Info-700-Brush"];
 
-        target["Border"] = target[$"{P}-300-Brush"];
-        target["Border-Light"] = target[$"{P}-200-Brush"];
+        target["Border"] = target[$"{Neutral}-300-Brush"];
+        target["Border-Light"] = target[$"{Neutral}-200-Brush"];
     }
 
     /// <summary>映射 HandyControl 期望的资源键名 → Primary/Secondary 语义。</summary>
