@@ -13,9 +13,9 @@ namespace ZALVIREX.Resources.Controls
     /// </summary>
     public class ThemedWindow : HandyControl.Controls.Window
     {
-        private static readonly Uri ThemeLightUri = new("pack://application:,,,/TopMatrix.Resources;component/Resources/Icons/Common/theme-light.png");
+        private static readonly Uri LightIconUri = new("pack://application:,,,/TopMatrix.Resources;component/Resources/Icons/Common/theme-light.png");
 
-        private static readonly Uri ThemeDarkUri = new("pack://application:,,,/TopMatrix.Resources;component/Resources/Icons/Common/theme-dark.png");
+        private static readonly Uri DarkIconUri = new("pack://application:,,,/TopMatrix.Resources;component/Resources/Icons/Common/theme-dark.png");
 
         private Button? _toggleButton;
         private Image? _toggleImage;
@@ -159,7 +159,7 @@ namespace ZALVIREX.Resources.Controls
                 return;
 
             // In dark theme, show light icon
-            _toggleImage.Source = new System.Windows.Media.Imaging.BitmapImage(ThemeManager.IsDark ? ThemeLightUri : ThemeDarkUri);
+            _toggleImage.Source = new System.Windows.Media.Imaging.BitmapImage(ThemeManager.IsDark ? LightIconUri : DarkIconUri);
         }
     }
 }
