@@ -7,7 +7,7 @@ using System.Windows.Media;
 namespace ZALVIREX.Resources.Converters
 {
     [ValueConversion(typeof(Color), typeof(Brush))]
-    [ValueConversion(typeof(System.Windows.Media.SolidColorBrush), typeof(Brush))]
+    [ValueConversion(typeof(SolidColorBrush), typeof(Brush))]
     public class ContrastForegroundConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)

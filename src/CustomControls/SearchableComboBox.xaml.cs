@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -13,7 +12,7 @@ namespace ZALVIREX.Resources.CustomControls
         /// binding to this property.
         /// </summary>
         public static readonly DependencyProperty ItemsSourceProperty =
-                DependencyProperty.Register(nameof(ItemsSource), typeof(System.Collections.IEnumerable), typeof(SearchableComboBox), new PropertyMetadata(null));
+                DependencyProperty.Register(nameof(ItemsSource), typeof(IEnumerable), typeof(SearchableComboBox), new PropertyMetadata(null));
 
         /// <summary>
         /// Two-way by default so a bound SelectedItem receives what the user picks without
@@ -32,7 +31,7 @@ namespace ZALVIREX.Resources.CustomControls
         }
         public IEnumerable ItemsSource
         {
-            get => (System.Collections.IEnumerable)GetValue(ItemsSourceProperty);
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
             set => SetValue(ItemsSourceProperty, value);
         }
 
@@ -141,8 +140,7 @@ namespace ZALVIREX.Resources.CustomControls
                         return false;
                     }
 
-                    var displayText = GetDisplayText(item);
-                    return displayText.IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0;
+                    return GetDisplayText(item).IndexOf(filterText, StringComparison.OrdinalIgnoreCase) >= 0;
                 };
             }
         }

@@ -33,7 +33,7 @@ namespace ZALVIREX.Resources.Helpers
         }
 
         //generate all shades at once
-        public static System.Collections.Generic.Dictionary<int, Color> GetAllShades(Color baseColor)
+        public static Dictionary<int, Color> GetAllShades(Color baseColor)
         {
             return ShadeLevels.ToDictionary(l => l, l => GetShade(baseColor, l));
         }
